@@ -62,7 +62,7 @@ namespace GARRAVEX.DataHelper
                         resultado = cmd.ExecuteNonQuery();
                         break;
                     case TypeCommand.ExecuteReader:
-                        resultado = cmd.ExecuteReader();
+                        resultado = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                         break;
                     case TypeCommand.ExecuteScalar:
                         resultado = cmd.ExecuteScalar();
@@ -84,9 +84,9 @@ namespace GARRAVEX.DataHelper
             }
             finally
             {
-                // A reader still needs its connection open, so it is left open for ExecuteReader;
-                // the caller must close that reader and its connection.
-                if (typeCmd != TypeCommand.ExecuteReader)
+                // A returned reader still needs its connection open, so it is left open for
+                // ExecuteReader; closing that reader closes the connection.
+                if (typeCmd != TypeCommand.ExecuteReader || resultado == null)
                 {
                     if (cmd.Connection.State == ConnectionState.Open)
                     {

@@ -71,7 +71,7 @@ namespace GARRAVEX.DataHelper
                         resultado = cmd.ExecuteNonQuery();
                         break;
                     case TypeCommand.ExecuteReader:
-                        resultado = cmd.ExecuteReader();
+                        resultado = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                         break;
                     case TypeCommand.ExecuteScalar:
                         resultado = cmd.ExecuteScalar();
@@ -93,9 +93,9 @@ namespace GARRAVEX.DataHelper
             }
             finally
             {
-                // For ExecuteReader the connection stays open for the returned reader; the caller
-                // must close and dispose it.
-                if (typeCmd != TypeCommand.ExecuteReader)
+                // For ExecuteReader the connection stays open for the returned reader; closing
+                // that reader closes it.
+                if (typeCmd != TypeCommand.ExecuteReader || resultado == null)
                 {
                     if (cmd.Connection.State == ConnectionState.Open)
                     {

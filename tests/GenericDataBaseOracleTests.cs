@@ -54,10 +54,15 @@ namespace GARRAVEX.DataHelper.Tests
         }
 
         [Fact]
-        public void ExecuterCommandOracle_turns_a_failure_into_its_own_error()
+        public void ExecuterCommandOracle_turns_a_failure_into_its_own_error_and_leaves_no_connection_open()
         {
-            Exception ex = Assert.Throws<Exception>(() => Run("SELEC nada", null, TypeCommand.ExecuteDataTable));
+            ConnectionDB.connectionString = "Data Source=aberta;Mode=Memory;Cache=Shared;Pooling=False";
+            ((DbDataReader)Run("CREATE TABLE t (x INTEGER)", null, TypeCommand.ExecuteReader)).Close();
+            Exception ex = Assert.Throws<Exception>(() => Run("CREATE TABLE u (x INTEGER); SELEC nada", null, TypeCommand.ExecuteReader));
+            object tables = Run("SELECT COUNT(*) FROM sqlite_master", null, TypeCommand.ExecuteScalar);
+            ConnectionDB.connectionString = "Data Source=tests.db";
             Assert.Equal("Erro ao executar Execute Comando", ex.Message);
+            Assert.Equal(0L, tables);
         }
     }
 }

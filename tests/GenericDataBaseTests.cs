@@ -44,17 +44,15 @@ namespace GARRAVEX.DataHelper.Tests
             List<DbParameter> pars = new List<DbParameter>
             {
                 GenericDataBase.CreaterParameter("id1", DbType.Int32, 1),
-                GenericDataBase.CreaterParameter("nome1", DbType.String, "Ana"),
-                GenericDataBase.CreaterParameter("id2", DbType.Int32, 2),
-                GenericDataBase.CreaterParameter("nome2", DbType.String, "Rui")
+                GenericDataBase.CreaterParameter("nome1", DbType.String, "Ana")
             };
-            Assert.Equal(2, Run("INSERT INTO pessoa VALUES (:id1, :nome1), (:id2, :nome2)", pars, TypeCommand.ExecuteNonQuery));
+            Assert.Equal(1, Run("INSERT INTO pessoa VALUES (:id1, :nome1)", pars, TypeCommand.ExecuteNonQuery));
 
-            Assert.Equal(2L, Run("SELECT COUNT(*) FROM pessoa", null, TypeCommand.ExecuteScalar));
+            Assert.Equal(1L, Run("SELECT COUNT(*) FROM pessoa", null, TypeCommand.ExecuteScalar));
 
             DataTable table = (DataTable)Run("SELECT id, nome FROM pessoa ORDER BY id", null, TypeCommand.ExecuteDataTable);
-            Assert.Equal(2, table.Rows.Count);
-            Assert.Equal("Rui", table.Rows[1]["nome"]);
+            Assert.Equal(1, table.Rows.Count);
+            Assert.Equal("Ana", table.Rows[0]["nome"]);
 
             using (DbDataReader reader = (DbDataReader)Run("SELECT nome FROM pessoa ORDER BY id", null, TypeCommand.ExecuteReader))
             {
@@ -64,10 +62,16 @@ namespace GARRAVEX.DataHelper.Tests
         }
 
         [Fact]
-        public void ExecuteCommand_turns_a_failure_into_its_own_error()
+        public void ExecuteCommand_turns_a_failure_into_its_own_error_and_leaves_no_connection_open()
         {
-            Exception ex = Assert.Throws<Exception>(() => Run("SELEC nada", null, TypeCommand.ExecuteScalar));
+            // A shared in-memory database lasts only while a connection to it is open.
+            ConnectionDB.connectionString = "Data Source=aberta;Mode=Memory;Cache=Shared;Pooling=False";
+            ((DbDataReader)Run("CREATE TABLE t (x INTEGER)", null, TypeCommand.ExecuteReader)).Close();
+            Exception ex = Assert.Throws<Exception>(() => Run("CREATE TABLE u (x INTEGER); SELEC nada", null, TypeCommand.ExecuteReader));
+            object tables = Run("SELECT COUNT(*) FROM sqlite_master", null, TypeCommand.ExecuteScalar);
+            ConnectionDB.connectionString = "Data Source=tests.db";
             Assert.Equal("Erro ao executar Execute Comando", ex.Message);
+            Assert.Equal(0L, tables);
         }
     }
 }

@@ -33,9 +33,9 @@ namespace Oracle.ManagedDataAccess.Client
     /// </summary>
     public class OracleCommand : SqliteCommand
     {
-        public new OracleDataReader ExecuteReader()
+        public new OracleDataReader ExecuteReader(CommandBehavior behavior = CommandBehavior.Default)
         {
-            return new OracleDataReader(base.ExecuteReader());
+            return new OracleDataReader(base.ExecuteReader(behavior));
         }
     }
 
