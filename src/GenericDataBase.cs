@@ -11,7 +11,7 @@ namespace GARRAVEX.DataHelper
         /// Builds a command on a new, unopened connection for the configured provider; the caller
         /// owns both the command and its connection.
         /// </summary>
-        public static DbCommand CreateCommand(string cmdText,CommandType cmmType,List<System.Data.Common.DbParameter>listParameter)
+        public static DbCommand CreateCommand(string cmdText,CommandType cmmType,List<DbParameter>listParameter)
         {
             DbProviderFactory dataFactory = DbProviderFactories.GetFactory(ConnectionDB.ProviderName);
             DbConnection cnn = dataFactory.CreateConnection();
